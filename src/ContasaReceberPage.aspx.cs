@@ -15,7 +15,6 @@ namespace PROJETO.DataPages {
     using System.Web.Profile; 
     using PROJETO.DataProviders;
     using PROJETO;
-    using PROJETO.Relatorios;
     using System.Data.SqlClient; 
     
     
@@ -255,7 +254,7 @@ namespace PROJETO.DataPages {
         }
         
         public override void UpdateItemFromControl(GeneralDataProviderItem Item) {
-            if (this.PageState != FormStateEnum.PWeb_Normal) {
+            if (this.PageState != FormStateEnum.Browse) {
                 if (this.IsPostBack) {
                 }
             }
@@ -264,14 +263,14 @@ namespace PROJETO.DataPages {
         
         public override GeneralDataProviderItem LoadItemFromControl(bool EnableValidation) {
             GeneralDataProviderItem Item = this.PageProvider.GetDataProviderItem(this.DataProvider);
-            if ((this.PageState != FormStateEnum.PWeb_Normal)) {
+            if ((this.PageState != FormStateEnum.Browse)) {
             }
             else {
-                Item = PageProvider.MainProvider.DataProvider.SelectItem(PageNumber, FormPositioningEnum.PWFirst);
+                Item = PageProvider.MainProvider.DataProvider.SelectItem(PageNumber, FormPositioningEnum.SamePage);
             }
             if (EnableValidation) {
                 this.InitializeAlias(Item);
-                if ((this.PageState == FormStateEnum.PWeb_Insert)) {
+                if ((this.PageState == FormStateEnum.Insert)) {
                     this.FillAuxiliarTables();
                 }
                 this.PageProvider.Validate(Item);
@@ -300,7 +299,7 @@ namespace PROJETO.DataPages {
         public override void ClearFields(bool ShouldClearFields) {
             if (ShouldClearFields) {
             }
-            if (!this.PageInsert && this.PageState == FormStateEnum.PWeb_Normal) {
+            if (!this.PageInsert && this.PageState == FormStateEnum.Browse) {
                 this.DisableEnableContros(false);
             }
             else {
@@ -994,7 +993,7 @@ namespace PROJETO.DataPages {
             else {
                 Grid.DataSource = null;
                 Grid.Rebind();
-                this.PageShow(FormPositioningEnum.PWFirst, true, false, false);
+                this.PageShow(FormPositioningEnum.SamePage, true, false, false);
             }
         }
         
@@ -1009,7 +1008,7 @@ namespace PROJETO.DataPages {
                 this.PageErrors.Add(this.GetGridProvider(Grid).PageErrors);
             }
             else {
-                this.PageShow(FormPositioningEnum.PWFirst, true, false, false);
+                this.PageShow(FormPositioningEnum.SamePage, true, false, false);
             }
         }
 
@@ -1021,7 +1020,7 @@ namespace PROJETO.DataPages {
                 this.PageErrors.Add(this.GetGridProvider(Grid).PageErrors);
             }
             else {
-                this.PageShow(FormPositioningEnum.PWFirst, true, false, false);
+                this.PageShow(FormPositioningEnum.SamePage, true, false, false);
             }
         }
         

@@ -9,9 +9,7 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using System.Linq;
 using PROJETO.DataProviders;
-using PROJETO.Sessions;
 using PROJETO;
-using PROJETO.Data;
 using Telerik.Web.UI;
 
 namespace PROJETO.DataPages

@@ -7,12 +7,9 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using Telerik.Web.UI;
-using Telerik.Web.UI.GridExcelBuilder;
 using COMPONENTS.Data;
 using PROJETO;
 using PROJETO.DataProviders;
-using Telerik.Web.UI.GridExport;
-using Defiance.Data;
 
 namespace PROJETO.DataPages
 {
@@ -106,7 +103,7 @@ namespace PROJETO.DataPages
 			}
 			else
 			{
-				Item = PageProvider.MainProvider.DataProvider.SelectItem(PageNumber, FormPositioningEnum.Goto);
+				Item = PageProvider.MainProvider.DataProvider.SelectItem(PageNumber, FormPositioningEnum.SamePage);
             }
 			if (EnableValidation)
 			{
@@ -455,7 +452,7 @@ namespace PROJETO.DataPages
 			{
 				DataGrid.DataSource = null;
 				DataGrid.Rebind();
-				PageShow(FormPositioningEnum.Goto, true, false, false);
+				PageShow(FormPositioningEnum.SamePage, true, false, false);
 			}
 
 		}
@@ -476,7 +473,7 @@ namespace PROJETO.DataPages
 				PageErrors.Add(GetGridProvider(DataGrid).PageErrors);
 			}
 			else
-				PageShow(FormPositioningEnum.Goto, true, false, false);
+				PageShow(FormPositioningEnum.SamePage, true, false, false);
 		}
 
 		protected void Grid_DeleteCommand(object source, GridCommandEventArgs e)
@@ -489,7 +486,7 @@ namespace PROJETO.DataPages
 				PageErrors.Add(GetGridProvider(DataGrid).PageErrors);
 			}
 			else
-				PageShow(FormPositioningEnum.Goto, true, false, false);
+				PageShow(FormPositioningEnum.SamePage, true, false, false);
 		}
 
 		public override void DeleteChildItens()

@@ -8,16 +8,11 @@ using System.Web.UI.HtmlControls;
 using System.Globalization;
 using Telerik.Web.UI;
 
-using COMPONENTS.Controls;
 using COMPONENTS.Data;
-using COMPONENTS.FileSystem;
-using COMPONENTS.Security;
 using System.Web.Configuration;
 using System.Web.Profile;
 using PROJETO;
-using PROJETO.Controls;
 using PROJETO.DataProviders;
-using PROJETO.Security;
 
 namespace PROJETO.DataPages
 {
@@ -140,7 +135,7 @@ namespace PROJETO.DataPages
 
         public override void UpdateItemFromControl(GeneralDataProviderItem Item)
         {
-            if (PageState != FormStateEnum.PageSearch && IsPostBack)
+            if (PageState != FormStateEnum.Browse && IsPostBack)
             {
                 Item.SetFieldValue(Item["PERC_REPASSE_AM"], RadTextBox_PERC_REPASSE_AM.Text, false);
                 Item.SetFieldValue(Item["PERC_REPASSE_NACIONAL"], RadTextBox_PERC_REPASSE_NACIONAL.Text, false);
@@ -150,19 +145,19 @@ namespace PROJETO.DataPages
         public override GeneralDataProviderItem LoadItemFromControl(bool EnableValidation)
         {
             GeneralDataProviderItem Item = PageProvider.GetDataProviderItem(this.DataProvider);
-            if (PageState != FormStateEnum.PageSearch)
+            if (PageState != FormStateEnum.Browse)
             {
                 Item.SetFieldValue(Item["PERC_REPASSE_AM"], RadTextBox_PERC_REPASSE_AM.Text, false);
                 Item.SetFieldValue(Item["PERC_REPASSE_NACIONAL"], RadTextBox_PERC_REPASSE_NACIONAL.Text, false);
             }
             else
             {
-                Item = PageProvider.MainProvider.DataProvider.SelectItem(PageNumber, FormPositioningEnum.First);
+                Item = PageProvider.MainProvider.DataProvider.SelectItem(PageNumber, FormPositioningEnum.SamePage);
             }
             if (EnableValidation)
             {
                 this.InitializeAlias(Item);
-                if (PageState == FormStateEnum.PageInsert)
+                if (PageState == FormStateEnum.Insert)
                 {
                     this.FillAuxiliarTables();
 
@@ -194,7 +189,7 @@ namespace PROJETO.DataPages
             if (ShouldClearFields)
             {
             }
-            if (!PageInsert && PageState == FormStateEnum.PageSearch) DisableEnableContros(false); else DisableEnableContros(true);
+            if (!PageInsert && PageState == FormStateEnum.Browse) DisableEnableContros(false); else DisableEnableContros(true);
         }
         public override void ShowInitialValues()
         {

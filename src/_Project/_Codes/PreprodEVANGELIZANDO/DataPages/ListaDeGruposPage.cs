@@ -1,6 +1,5 @@
 using System;
 using COMPONENTS;
-using COMPONENTS.Collections;
 using System.Collections;
 using Telerik.Web;
 using Telerik.Web.UI;
@@ -165,7 +164,7 @@ public class ListaDeGruposPage : GeneralDataPage, System.Web.SessionState.IRequi
     ///</summary>
     public override void UpdateItemFromControl(PROJETO.DataProviders.GeneralDataProviderItem Item)
     {
-        if (this.PageState != PROJETO.FormStateEnum.Normal && this.IsPostBack)
+        if (this.PageState != PROJETO.FormStateEnum.Browse && this.IsPostBack)
         {
         }
         InitializeAlias(Item);
@@ -178,13 +177,13 @@ public class ListaDeGruposPage : GeneralDataPage, System.Web.SessionState.IRequi
     public override PROJETO.DataProviders.GeneralDataProviderItem LoadItemFromControl(bool EnableValidation)
     {
         PROJETO.DataProviders.GeneralDataProviderItem tempItem = this.PageProvider.GetDataProviderItem(this.DataProvider);
-        if (this.PageState == PROJETO.FormStateEnum.Normal)
+        if (this.PageState == PROJETO.FormStateEnum.Browse)
         {
-            tempItem = PageProvider.MainProvider.DataProvider.SelectItem(this.PageNumber,FormPositioningEnum.GoTo);
+            tempItem = PageProvider.MainProvider.DataProvider.SelectItem(this.PageNumber,FormPositioningEnum.SamePage);
         }
         if(EnableValidation){
             InitializeAlias(tempItem);
-            if (PageState == PROJETO.FormStateEnum.EditNormal)
+            if (PageState == PROJETO.FormStateEnum.Insert)
             {
                 this.FillAuxiliarTables();
             }
@@ -219,7 +218,7 @@ public class ListaDeGruposPage : GeneralDataPage, System.Web.SessionState.IRequi
         if (ShouldClearFields)
         {
         }
-        if (!PageInsert && this.PageState == PROJETO.FormStateEnum.Normal)
+        if (!PageInsert && this.PageState == PROJETO.FormStateEnum.Browse)
             DisableEnableContros(false);
         else
             DisableEnableContros(true);
@@ -501,7 +500,7 @@ public class ListaDeGruposPage : GeneralDataPage, System.Web.SessionState.IRequi
             }
             GetGridProvider(gridSource).DataProvider.OrderBy = orderExpression.Remove(orderExpression.Length - 2);
         }
-        gridSource.DataSource = GetGridProvider(gridSource).DataProvider.SelectItems(gridSource.CurrentPageIndex, gridSource.PageSize,out count);
+        gridSource.DataSource = GetGridProvider(gridSource).DataProvider.SelectItems(gridSource.CurrentPageIndex, gridSource.PageSize,ref count);
         gridSource.VirtualItemCount = count;
     }
 
@@ -522,7 +521,7 @@ public class ListaDeGruposPage : GeneralDataPage, System.Web.SessionState.IRequi
         {
             gridSource.DataSource = null;
             gridSource.Rebind();
-            this.PageShow(FormPositioningEnum.GoTo, true);
+            this.PageShow(FormPositioningEnum.SamePage, true);
         }
     }
 
@@ -539,7 +538,7 @@ public class ListaDeGruposPage : GeneralDataPage, System.Web.SessionState.IRequi
             this.PageErrors.Add(this.GetGridProvider(gridSource).PageErrors);
         }
         else
-            PageShow(FormPositioningEnum.GoTo, true);
+            PageShow(FormPositioningEnum.SamePage, true);
     }
 
 
@@ -553,7 +552,7 @@ public class ListaDeGruposPage : GeneralDataPage, System.Web.SessionState.IRequi
             this.PageErrors.Add(this.GetGridProvider(gridSource).PageErrors);
         }
         else
-            PageShow(FormPositioningEnum.GoTo, true);
+            PageShow(FormPositioningEnum.SamePage, true);
     }
     ///<summary>
     ///Deleta os itens filhos ligados relation de orderm 1

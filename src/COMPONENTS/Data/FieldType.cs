@@ -1,0 +1,13 @@
+namespace COMPONENTS.Data
+{
+    public enum FieldType
+    {
+        Unknown,
+        Integer,
+        LongInteger,
+        Decimal,
+        Text,
+        Date,
+        Boolean
+    }
+}

@@ -1,0 +1,1 @@
+<%@ Application Language="C#" ClassName="FinaneiroApplication" Inherits="ASP.global_asax" %>
