@@ -231,6 +231,7 @@ namespace PROJETO
         protected override void OnPreRender(EventArgs e)
         {
             base.OnPreRender(e);
+            ClientScript.GetPostBackEventReference(this, "");
             ShowErrors();
             if (ErrorLabel == null && PageErrors.Count > 0)
                 AjaxPanel.ResponseScripts.Add("alert(" + HttpUtility.JavaScriptStringEncode(string.Join("\n", PageErrors.AllKeys.SelectMany(k => PageErrors.GetValues(k))), true) + ");");

@@ -121,7 +121,7 @@ namespace Finaneiro.Tests
             .Select(r => Regex.Matches(r.Groups[1].Value, "<td[^>]*>(.*?)</td>", RegexOptions.Singleline).Select(c => WebUtility.HtmlDecode(Regex.Replace(c.Groups[1].Value, "<[^>]*>", "")).Trim()).ToArray())
             .Where(cells => cells.Length > 1).ToList();
 
-        public string Value(string id) => WebUtility.HtmlDecode(Regex.Match(Html, "<input [^>]*id=\"" + id + "\"[^>]*value=\"([^\"]*)\"").Groups[1].Value);
+        public string Value(string id) => WebUtility.HtmlDecode(Regex.Match(Regex.Match(Html, "<input [^>]*id=\"" + id + "\"[^>]*>").Value, "value=\"([^\"]*)\"").Groups[1].Value);
 
         public string Text(string id) => WebUtility.HtmlDecode(Regex.Match(Html, "<span id=\"" + id + "\"[^>]*>(.*?)</span>", RegexOptions.Singleline).Groups[1].Value);
     }
