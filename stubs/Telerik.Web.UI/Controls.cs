@@ -4,6 +4,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 
@@ -127,13 +128,7 @@ namespace Telerik.Web.UI
             if (SelectedValue != "" && SelectedIndex < 0) shown.Insert(0, new RadComboBoxDataItem(Text, SelectedValue));
             writer.Write("<option value=\"\"></option>");
             foreach (var item in shown)
-            {
-                writer.AddAttribute(HtmlTextWriterAttribute.Value, item.Value);
-                if (item.Value == SelectedValue) writer.AddAttribute(HtmlTextWriterAttribute.Selected, "selected");
-                writer.RenderBeginTag(HtmlTextWriterTag.Option);
-                writer.WriteEncodedText(item.Text ?? "");
-                writer.RenderEndTag();
-            }
+                writer.Write("<option value=\"" + HttpUtility.HtmlAttributeEncode(item.Value) + "\"" + (item.Value == SelectedValue ? " selected=\"selected\"" : "") + ">" + HttpUtility.HtmlEncode(item.Text) + "</option>");
         }
 
         public bool LoadPostData(string postDataKey, System.Collections.Specialized.NameValueCollection postCollection)

@@ -124,9 +124,12 @@ namespace PROJETO.DataProviders
                 + ") VALUES (" + string.Join(", ", Values.Keys.Select(k => "@" + k)) + ")", Values.ToDictionary(v => "@" + v.Key, v => v.Value));
         }
 
+        ///<summary>
+        /// Altera as colunas que receberam valor (SetFieldValue) no registro das chaves do item
+        ///</summary>
         public void UpdateItem(GeneralDataProviderItem Item)
         {
-            Dictionary<string, object> Parameters = WritableValues(Item).Where(v => !KeyFields.Contains(v.Key)).ToDictionary(v => "@" + v.Key, v => v.Value);
+            Dictionary<string, object> Parameters = WritableValues(Item).Where(v => !KeyFields.Contains(v.Key) && Item.AssignedFields.Contains(v.Key)).ToDictionary(v => "@" + v.Key, v => v.Value);
             string Set = string.Join(", ", Parameters.Keys.Select(k => Dao.PoeColAspas(k.Substring(1)) + " = " + k));
             Dao.ExecuteNonQuery("UPDATE " + Dao.PoeColAspas(UpdateTableName) + " SET " + Set + KeySql(Item, Parameters), Parameters);
         }

@@ -19,6 +19,7 @@ namespace PROJETO.DataProviders
         }
 
         public Dictionary<string, FieldBase> Fields { get; private set; }
+        internal readonly HashSet<string> AssignedFields = new HashSet<string>();
         public NameValueCollection Errors { get; private set; }
 
         public FieldBase this[string Alias]
@@ -33,6 +34,7 @@ namespace PROJETO.DataProviders
 
         public void SetFieldValue(FieldBase Field, object Value)
         {
+            AssignedFields.Add(Field.Name);
             if (Value is string) SetFieldValue(Field, (string)Value, false);
             else Field.Value = Value == DBNull.Value ? null : Value;
         }
@@ -42,6 +44,7 @@ namespace PROJETO.DataProviders
         ///</summary>
         public void SetFieldValue(FieldBase Field, string Text, bool Invariant)
         {
+            AssignedFields.Add(Field.Name);
             try
             {
                 Field.Value = string.IsNullOrEmpty(Text) ? null : Field.Parse(Text, Invariant ? CultureInfo.InvariantCulture : CultureInfo.CurrentCulture);
