@@ -142,6 +142,7 @@ namespace Telerik.Web.UI
     public abstract class GridColumnEditorBase
     {
         internal abstract WebControl Control { get; }
+        internal virtual WebControl CellControl { get { return Control; } }
         internal abstract string Text { get; set; }
         internal abstract object Value { get; set; }
     }
@@ -164,6 +165,7 @@ namespace Telerik.Web.UI
         private readonly RadDatePicker picker = new RadDatePicker();
         public RadDatePicker PickerControl { get { return picker; } }
         internal override WebControl Control { get { return picker.DateInput; } }
+        internal override WebControl CellControl { get { return picker; } }
         internal override string Text { get { return picker.DateInput.Text; } set { picker.DateInput.Text = value; } }
         internal override object Value
         {
@@ -319,9 +321,9 @@ namespace Telerik.Web.UI
                 if (item.IsInEditMode && bound != null && !bound.ReadOnly)
                 {
                     var editor = bound.CreateEditor();
-                    editor.Control.ID = "Edit_" + column.UniqueName;
+                    editor.CellControl.ID = "Edit_" + column.UniqueName;
                     item.EditManager.Editors[column.UniqueName] = editor;
-                    cell.Controls.Add(editor is GridDateTimeColumnEditor ? ((GridDateTimeColumnEditor)editor).PickerControl : editor.Control);
+                    cell.Controls.Add(editor.CellControl);
                 }
             }
             Owner.OnItemCreated(new GridItemEventArgs(item));

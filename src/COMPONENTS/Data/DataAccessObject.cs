@@ -72,6 +72,7 @@ namespace COMPONENTS.Data
             using (DbDataReader Reader = CreateCommand(Connection, Sql, null).ExecuteReader())
             {
                 DataTable Table = new DataTable();
+                new DataSet { EnforceConstraints = false }.Tables.Add(Table);
                 Table.Load(Reader);
                 return Table;
             }

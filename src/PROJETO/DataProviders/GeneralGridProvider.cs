@@ -43,23 +43,17 @@ namespace PROJETO.DataProviders
         }
 
         ///<summary>
-        /// Seleciona o registro das chaves (por alias ou por nome de coluna)
+        /// Seleciona o registro das chaves (por alias ou por nome de coluna) dentro do filtro corrente;
+        /// o filtro serve só a esta seleção (a página o monta de novo ao pedir as linhas da grid)
         ///</summary>
         public void SelectItem(GeneralDataPage Page, string GridId, Hashtable Keys)
         {
             GeneralDataProviderItem Fields = GetDataProviderItem();
             string KeyFilter = DataProvider.KeyFilter(k => Keys[Fields.GetFieldAliasByFieldName(k)] ?? Keys[k]);
-            string Filter = DataProvider.FiltroAtual;
             DataProvider.Item = Fields;
-            DataProvider.FiltroAtual = string.IsNullOrEmpty(Filter) ? KeyFilter : "(" + Filter + ") AND " + KeyFilter;
-            try
-            {
-                DataProvider.SelectItem(0, FormPositioningEnum.SamePage);
-            }
-            finally
-            {
-                DataProvider.FiltroAtual = Filter;
-            }
+            DataProvider.FiltroAtual = string.IsNullOrEmpty(DataProvider.FiltroAtual) ? KeyFilter : "(" + DataProvider.FiltroAtual + ") AND " + KeyFilter;
+            DataProvider.SelectItem(0, FormPositioningEnum.SamePage);
+            DataProvider.FiltroAtual = null;
         }
 
         private void Save(GeneralDataPage Page, string GridId, Hashtable Values, Action<GeneralDataProviderItem> Write)
