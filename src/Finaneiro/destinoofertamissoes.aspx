@@ -2,6 +2,7 @@
 <!DOCTYPE html>
 <html>
 <head id="Head1" runat="server">
+    <meta charset="utf-8" />
     <title>Destino da oferta missionária</title>
     <script type="text/javascript" src="../Scripts/Projeto.js"></script>
     <script type="text/javascript">

@@ -2,6 +2,7 @@
 <!DOCTYPE html>
 <html>
 <head runat="server">
+    <meta charset="utf-8" />
     <title>Repasses da oferta missionária</title>
     <script type="text/javascript" src="<%= ResolveUrl("~/Scripts/Projeto.js") %>"></script>
 </head>

@@ -44,7 +44,8 @@ namespace Finaneiro.Tests
             for (var deadline = DateTime.Now.AddMinutes(3); ; Thread.Sleep(500))
             {
                 try { if (Get("/Finaneiro/ListaDeGruposPage.aspx").Status == HttpStatusCode.OK) break; }
-                catch (Exception) when (DateTime.Now < deadline && !server.HasExited) { }
+                catch (HttpRequestException) { }
+                if (DateTime.Now > deadline || server.HasExited) throw new InvalidOperationException("the site did not start");
             }
         }
 

@@ -34,7 +34,7 @@ namespace COMPONENTS.Data
         ///</summary>
         public string ToSql(string Value, FieldType Type, bool UserCulture)
         {
-            object Parsed = new FieldBase("", Type).Parse(Value, UserCulture ? CultureInfo.CurrentCulture : CultureInfo.InvariantCulture);
+            object Parsed = FieldBase.Parse(Value, Type, UserCulture ? CultureInfo.CurrentCulture : CultureInfo.InvariantCulture);
             if (Parsed is DateTime) return "'" + ((DateTime)Parsed).ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) + "'";
             if (Parsed is bool) return (bool)Parsed ? "1" : "0";
             if (Parsed is string) return "'" + Value.Replace("'", "''") + "'";

@@ -34,7 +34,7 @@ namespace COMPONENTS.Data
         ///<summary>
         /// Converte o texto para o tipo do campo
         ///</summary>
-        public object Parse(string Text, IFormatProvider Culture)
+        public static object Parse(string Text, FieldType FieldType, IFormatProvider Culture)
         {
             switch (FieldType)
             {

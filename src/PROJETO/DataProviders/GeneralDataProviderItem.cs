@@ -47,7 +47,7 @@ namespace PROJETO.DataProviders
             AssignedFields.Add(Field.Name);
             try
             {
-                Field.Value = string.IsNullOrEmpty(Text) ? null : Field.Parse(Text, Invariant ? CultureInfo.InvariantCulture : CultureInfo.CurrentCulture);
+                Field.Value = string.IsNullOrEmpty(Text) ? null : FieldBase.Parse(Text, Field.FieldType, Invariant ? CultureInfo.InvariantCulture : CultureInfo.CurrentCulture);
             }
             catch (Exception)
             {

@@ -37,8 +37,9 @@ namespace PROJETO.DataProviders
         ///<summary>
         /// Itens (valor, texto) das linhas de uma tabela
         ///</summary>
-        protected static List<RadComboBoxDataItem> LoadComboItems(GeneralDataProvider Provider, string ValueField)
+        protected static List<RadComboBoxDataItem> LoadComboItems(GeneralDataProvider Provider)
         {
+            string ValueField = Provider.KeyFields[0];
             Provider.OrderBy = Provider.Dao.PoeColAspas(ValueField);
             int Total = 0;
             return Provider.SelectItems(0, int.MaxValue, ref Total).Rows.Cast<DataRow>()

@@ -24,7 +24,7 @@ namespace PROJETO.DataProviders
         ///</summary>
         public List<RadComboBoxDataItem> ComboBox2Items
         {
-            get { return GroupItems ?? (GroupItems = LoadComboItems(new GeneralDataProvider("TB_GRUPO_CATEGORIA", DatabaseName, "GC_ID") { TextField = "GC_NOME" }, "GC_ID")); }
+            get { return GroupItems ?? (GroupItems = LoadComboItems(new GeneralDataProvider("TB_GRUPO_CATEGORIA", DatabaseName, "GC_ID") { TextField = "GC_NOME" })); }
         }
 
         ///<summary>
