@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Specialized;
 using System.Linq;
+using System.Reflection;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
@@ -118,6 +119,42 @@ namespace PROJETO
         public void ApplyMasks(TextBox Control)
         {
             if (Control.Attributes["onblur"] == null) Control.Attributes["onblur"] = "OnMaskBlur();";
+        }
+
+        ///<summary>
+        /// Mono ends a redirected request (Response.End) with a thread abort that it sometimes fails to reset,
+        /// or raises again, when the page caught it (catch (Exception) around Response.Redirect). Here End only
+        /// completes the request, and the page stops at the next step once it has been redirected
+        ///</summary>
+        public override void ProcessRequest(HttpContext context)
+        {
+            typeof(HttpContext).GetMethod("EndTimeoutPossible", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(context, null);
+            try
+            {
+                base.ProcessRequest(context);
+            }
+            catch (HttpUnhandledException ex) when (ex.InnerException is RedirectedException)
+            {
+            }
+        }
+
+        private class RedirectedException : Exception { }
+
+        private void StopWhenRedirected()
+        {
+            if (Response.RedirectLocation != null) throw new RedirectedException();
+        }
+
+        protected override void OnInitComplete(EventArgs e)
+        {
+            StopWhenRedirected();
+            base.OnInitComplete(e);
+        }
+
+        protected override void OnLoadComplete(EventArgs e)
+        {
+            StopWhenRedirected();
+            base.OnLoadComplete(e);
         }
 
         protected override void OnInit(EventArgs e)

@@ -61,9 +61,10 @@ namespace Finaneiro.Tests
         /// Runs SQL on the site's database with the sqlite3 shell; returns what it prints.
         public string Sql(string sql)
         {
-            var run = Process.Start(new ProcessStartInfo("sqlite3", new[] { Path.Combine(dir, "App_Data", "finaneiro.db"), sql }) { RedirectStandardOutput = true });
-            string output = run.StandardOutput.ReadToEnd();
+            var run = Process.Start(new ProcessStartInfo("sqlite3", new[] { "-cmd", ".timeout 10000", Path.Combine(dir, "App_Data", "finaneiro.db"), sql }) { RedirectStandardOutput = true, RedirectStandardError = true });
+            string output = run.StandardOutput.ReadToEnd(), error = run.StandardError.ReadToEnd();
             run.WaitForExit();
+            Assert.True(run.ExitCode == 0, error);
             return output.Trim();
         }
 
