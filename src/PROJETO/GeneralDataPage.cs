@@ -122,9 +122,9 @@ namespace PROJETO
         }
 
         ///<summary>
-        /// Mono ends a redirected request (Response.End) with a thread abort that it sometimes fails to reset,
-        /// or raises again, when the page caught it (catch (Exception) around Response.Redirect). Here End only
-        /// completes the request, and the page stops at the next step once it has been redirected
+        /// O Mono encerra o pedido redirecionado (Response.End) abortando a thread, e às vezes não desfaz esse abort
+        /// (ou o lança de novo) quando a página o capturou (catch (Exception) em volta de Response.Redirect).
+        /// Aqui o End só conclui o pedido, e a página para no passo seguinte ao redirecionamento
         ///</summary>
         public override void ProcessRequest(HttpContext context)
         {
@@ -212,22 +212,7 @@ namespace PROJETO
             GeneralDataProviderItem Item = LoadItemFromControl(true);
             try
             {
-                if (PageErrors.Count == 0 && PageState == FormStateEnum.Insert)
-                {
-                    DataProvider.InsertItem(Item);
-                    if (DataProvider.KeyFields.All(k => Item[Item.GetFieldAliasByFieldName(k)].Value != null))
-                    {
-                        ViewState["SavedFilter"] = DataProvider.StartFilter = DataProvider.KeyFilter(k => Item[Item.GetFieldAliasByFieldName(k)].Value);
-                        PageNumber = 0;
-                        PageState = FormStateEnum.Edit;
-                    }
-                }
-                else if (PageErrors.Count == 0)
-                {
-                    GeneralDataProviderItem Current = DataProvider.SelectItem(PageNumber, FormPositioningEnum.SamePage);
-                    foreach (string Key in DataProvider.KeyFields) Item[Item.GetFieldAliasByFieldName(Key)].Value = Current[Current.GetFieldAliasByFieldName(Key)].Value;
-                    DataProvider.UpdateItem(Item);
-                }
+                if (PageErrors.Count == 0) SaveItem(Item);
             }
             catch (Exception ex)
             {
@@ -240,6 +225,26 @@ namespace PROJETO
                 return;
             }
             PageShow(FormPositioningEnum.SamePage, true);
+        }
+
+        private void SaveItem(GeneralDataProviderItem Item)
+        {
+            if (PageState == FormStateEnum.Insert)
+            {
+                DataProvider.InsertItem(Item);
+                if (DataProvider.KeyFields.All(k => Item[Item.GetFieldAliasByFieldName(k)].Value != null))
+                {
+                    ViewState["SavedFilter"] = DataProvider.StartFilter = DataProvider.KeyFilter(k => Item[Item.GetFieldAliasByFieldName(k)].Value);
+                    PageNumber = 0;
+                    PageState = FormStateEnum.Edit;
+                }
+            }
+            else
+            {
+                GeneralDataProviderItem Current = DataProvider.SelectItem(PageNumber, FormPositioningEnum.SamePage);
+                foreach (string Key in DataProvider.KeyFields) Item[Item.GetFieldAliasByFieldName(Key)].Value = Current[Current.GetFieldAliasByFieldName(Key)].Value;
+                DataProvider.UpdateItem(Item);
+            }
         }
 
         ///<summary>

@@ -343,8 +343,7 @@ namespace Telerik.Web.UI
         {
             var pager = new GridPagerItem(this);
             var cell = new TableCell { ColumnSpan = Math.Max(1, span) };
-            AddSpanningRow(pager, cell, 1);
-            pager.Cells.Clear();
+            Rows.Add(pager);
             pager.Cells.Add(cell);
             int pageCount = Math.Max(1, (Owner.VirtualItemCount + Owner.PageSize - 1) / Owner.PageSize);
             int current = Owner.CurrentPageIndex;
