@@ -264,10 +264,15 @@ namespace PROJETO
             ExecuteServerCommandRequest(Parts[0], Parts.Length > 1 ? Parts[1] : "", Parts.Length > 2 ? Parts[2].Split(',') : new string[0]);
         }
 
+        private System.Collections.Generic.IEnumerable<string> ErrorMessages()
+        {
+            return PageErrors.AllKeys.SelectMany(k => PageErrors.GetValues(k));
+        }
+
         public void ShowErrors()
         {
             if (ErrorLabel != null)
-                ErrorLabel.Text = string.Join("<br/>", PageErrors.AllKeys.SelectMany(k => PageErrors.GetValues(k)).Select(HttpUtility.HtmlEncode));
+                ErrorLabel.Text = string.Join("<br/>", ErrorMessages().Select(HttpUtility.HtmlEncode));
         }
 
         protected override void OnPreRender(EventArgs e)
@@ -276,7 +281,7 @@ namespace PROJETO
             ClientScript.GetPostBackEventReference(this, "");
             ShowErrors();
             if (ErrorLabel == null && PageErrors.Count > 0)
-                AjaxPanel.ResponseScripts.Add("alert(" + HttpUtility.JavaScriptStringEncode(string.Join("\n", PageErrors.AllKeys.SelectMany(k => PageErrors.GetValues(k))), true) + ");");
+                AjaxPanel.ResponseScripts.Add("alert(" + HttpUtility.JavaScriptStringEncode(string.Join("\n", ErrorMessages()), true) + ");");
         }
     }
 }

@@ -11,6 +11,8 @@ namespace PROJETO.DataProviders
     ///</summary>
     public class GeneralDataProvider
     {
+        private static readonly Dictionary<string, DataColumn[]> ColumnsByTable = new Dictionary<string, DataColumn[]>();
+
         public GeneralDataProvider(string TableName, string DatabaseName, params string[] KeyFields)
         {
             this.TableName = TableName;
@@ -37,10 +39,18 @@ namespace PROJETO.DataProviders
             return CreateFields(TableName);
         }
 
+        ///<summary>
+        /// Campos novos (sem valor) das colunas da tabela; as colunas são lidas do banco uma vez por tabela
+        ///</summary>
         private Dictionary<string, FieldBase> CreateFields(string Table)
         {
-            return Dao.ExecuteQuery("SELECT * FROM " + Dao.PoeColAspas(Table) + " WHERE 1 = 2").Columns.Cast<DataColumn>()
-                .ToDictionary(c => c.ColumnName, c => new FieldBase(c.ColumnName, FieldBase.FromType(c.DataType)));
+            DataColumn[] Columns;
+            lock (ColumnsByTable)
+            {
+                if (!ColumnsByTable.TryGetValue(Table, out Columns))
+                    ColumnsByTable[Table] = Columns = Dao.ExecuteQuery("SELECT * FROM " + Dao.PoeColAspas(Table) + " WHERE 1 = 2").Columns.Cast<DataColumn>().ToArray();
+            }
+            return Columns.ToDictionary(c => c.ColumnName, c => new FieldBase(c.ColumnName, FieldBase.FromType(c.DataType)));
         }
 
         public FieldBase GetFieldByName(Dictionary<string, FieldBase> Fields, string Name)
