@@ -8,7 +8,7 @@ SITE="$(cd "${SITE_DIR:-$ROOT/src}" && pwd)"
 PORT="${PORT:-8080}"
 FASTCGI_PORT="${FASTCGI_PORT:-$((PORT + 1000))}"
 RUN="$(mktemp -d)"
-[ -f "$SITE/bin/Finaneiro.dll" ] || { echo "build first: dotnet build Finaneiro.sln" >&2; exit 1; }
+[ -f "$SITE/bin/Finaneiro.dll" ] || { echo "build first: dotnet build Finaneiro.slnx" >&2; exit 1; }
 [ -f "$SITE/App_Data/finaneiro.db" ] || sqlite3 "$SITE/App_Data/finaneiro.db" < "$SITE/App_Data/schema.sql"
 cat > "$RUN/nginx.conf" <<CONF
 daemon off;
