@@ -141,6 +141,7 @@ namespace PROJETO.DataProviders
         {
             Dictionary<string, object> Parameters = WritableValues(Item).Where(v => !KeyFields.Contains(v.Key) && Item.AssignedFields.Contains(v.Key)).ToDictionary(v => "@" + v.Key, v => v.Value);
             string Set = string.Join(", ", Parameters.Keys.Select(k => Dao.PoeColAspas(k.Substring(1)) + " = " + k));
+            if (Set == "") return;
             Dao.ExecuteNonQuery("UPDATE " + Dao.PoeColAspas(UpdateTableName) + " SET " + Set + KeySql(Item, Parameters), Parameters);
         }
 

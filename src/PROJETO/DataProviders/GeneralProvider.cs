@@ -53,6 +53,8 @@ namespace PROJETO.DataProviders
         {
             if (AllowFilter && !string.IsNullOrEmpty(Text))
                 Provider.FiltroAtual = Provider.Dao.PoeColAspas(Provider.TextField) + " LIKE " + Provider.Dao.ToSql(Text + "%", COMPONENTS.Data.FieldType.Text);
+            else
+                Provider.FiltroAtual = null;
             Provider.OrderBy = Provider.Dao.PoeColAspas(Provider.TextField);
             int Total = 0;
             DataTable Rows = Provider.SelectItems(NumberOfItems / ComboPageSize, ComboPageSize, ref Total);
