@@ -328,10 +328,10 @@ namespace PROJETO.DataPages {
         private void SelectComboItem(RadComboBox Combo, GeneralDataProvider Provider, string Value) {
             if (((Combo.Items.Count == 0) 
                         && !(string.IsNullOrEmpty(Value)))) {
-                GeneralDataProviderItem FaturamentoCombo = this.PageProvider.GetComboItem(Provider, Value);
-                if ((FaturamentoCombo != null)) {
-                    Combo.Text = this.PageProvider.GetItemText(Provider, FaturamentoCombo);
-                    Combo.SelectedValue = this.PageProvider.GetItemValue(Provider, FaturamentoCombo).ToString();
+                GeneralDataProviderItem Item = this.PageProvider.GetComboItem(Provider, Value);
+                if ((Item != null)) {
+                    Combo.Text = this.PageProvider.GetItemText(Provider, Item);
+                    Combo.SelectedValue = this.PageProvider.GetItemValue(Provider, Item).ToString();
                     Combo.Attributes.Add("AllowFilter", "False");
                     return;
                 }
@@ -1072,9 +1072,9 @@ namespace PROJETO.DataPages {
         }
 
         private Tuple<Hashtable, Hashtable> FillGridValues(GridEditableItem editableItem, RadGrid Grid) {
-            Hashtable oldValues = new Hashtable();
-            editableItem.OwnerTableView.ExtractValuesFromItem(oldValues, editableItem);
-            Hashtable newValues = oldValues.Clone() as Hashtable;
+            Hashtable newValues = new Hashtable();
+            editableItem.OwnerTableView.ExtractValuesFromItem(newValues, editableItem);
+            Hashtable oldValues = newValues.Clone() as Hashtable;
 
             if (!(editableItem is GridDataInsertItem || editableItem is GridEditFormInsertItem))
             {
@@ -1084,19 +1084,19 @@ namespace PROJETO.DataPages {
                     string key = keyNames[x];
                     Dictionary<string, FieldBase> campos = GetGridProvider(Grid).DataProvider.Item.Fields;
                     string bindingName = campos.Where(f => f.Value.Name == key).Select(f => f.Key).FirstOrDefault();
-                    if (!oldValues.ContainsKey(key))
-                        oldValues.Add(key, editableItem.GetDataKeyValue(key));
-                    if (!newValues.ContainsKey(bindingName))
+                    if (!newValues.ContainsKey(key))
+                        newValues.Add(key, editableItem.GetDataKeyValue(key));
+                    if (!oldValues.ContainsKey(bindingName))
                     {
-                        newValues.Add(bindingName, editableItem.GetDataKeyValue(key));
+                        oldValues.Add(bindingName, editableItem.GetDataKeyValue(key));
                     }
                     else
                     {
-                        newValues[bindingName] = editableItem.GetDataKeyValue(key);
+                        oldValues[bindingName] = editableItem.GetDataKeyValue(key);
                     }
                 }
             }
-            return new Tuple<Hashtable, Hashtable>(oldValues, newValues);
+            return new Tuple<Hashtable, Hashtable>(newValues, oldValues);
         }
         
         private void InitializeGridData(RadGrid Grid) {
@@ -1134,9 +1134,9 @@ namespace PROJETO.DataPages {
 		#endregion
         protected void ___ComboBox11_OnItemsRequested(object sender, RadComboBoxItemsRequestedEventArgs e) {
             bool AllowFilter = false;
-            KeyValuePair<string, object> FirstOrDefault = e.Context.FirstOrDefault(c => c.Key == "AllowFilter");
-            if ((FirstOrDefault.Value != null)) {
-                AllowFilter = Convert.ToBoolean(FirstOrDefault.Value);
+            KeyValuePair<string, object> AllowFilterEntry = e.Context.FirstOrDefault(c => c.Key == "AllowFilter");
+            if ((AllowFilterEntry.Value != null)) {
+                AllowFilter = Convert.ToBoolean(AllowFilterEntry.Value);
             }
             int itemOffset = Convert.ToInt32(e.Context["ItemsCount"]);
             e.EndOfItems = this.PageProvider.FillCombo(this.PageProvider.ComboBox11Provider, sender as RadComboBox, e.NumberOfItems, e.Text, AllowFilter);
@@ -1144,9 +1144,9 @@ namespace PROJETO.DataPages {
 
         protected void ___ComboBox2_OnItemsRequested(object sender, RadComboBoxItemsRequestedEventArgs e) {
             bool AllowFilter = false;
-            KeyValuePair<string, object> FirstOrDefault = e.Context.FirstOrDefault(c => c.Key == "AllowFilter");
-            if ((FirstOrDefault.Value != null)) {
-                AllowFilter = Convert.ToBoolean(FirstOrDefault.Value);
+            KeyValuePair<string, object> AllowFilterEntry = e.Context.FirstOrDefault(c => c.Key == "AllowFilter");
+            if ((AllowFilterEntry.Value != null)) {
+                AllowFilter = Convert.ToBoolean(AllowFilterEntry.Value);
             }
             int itemOffset = Convert.ToInt32(e.Context["ItemsCount"]);
             e.EndOfItems = this.PageProvider.FillCombo(this.PageProvider.ComboBox2Provider, sender as RadComboBox, e.NumberOfItems, e.Text, AllowFilter);
@@ -1154,9 +1154,9 @@ namespace PROJETO.DataPages {
 
         protected void ___ComboBox3_OnItemsRequested(object sender, RadComboBoxItemsRequestedEventArgs e) {
             bool AllowFilter = false;
-            KeyValuePair<string, object> FirstOrDefault = e.Context.FirstOrDefault(c => c.Key == "AllowFilter");
-            if ((FirstOrDefault.Value != null)) {
-                AllowFilter = Convert.ToBoolean(FirstOrDefault.Value);
+            KeyValuePair<string, object> AllowFilterEntry = e.Context.FirstOrDefault(c => c.Key == "AllowFilter");
+            if ((AllowFilterEntry.Value != null)) {
+                AllowFilter = Convert.ToBoolean(AllowFilterEntry.Value);
             }
             int itemOffset = Convert.ToInt32(e.Context["ItemsCount"]);
             e.EndOfItems = this.PageProvider.FillCombo(this.PageProvider.ComboBox3Items, sender as RadComboBox, e.NumberOfItems, e.Text, AllowFilter);
@@ -1164,9 +1164,9 @@ namespace PROJETO.DataPages {
 
         protected void ___ComboBox4_OnItemsRequested(object sender, RadComboBoxItemsRequestedEventArgs e) {
             bool AllowFilter = false;
-            KeyValuePair<string, object> FirstOrDefault = e.Context.FirstOrDefault(c => c.Key == "AllowFilter");
-            if ((FirstOrDefault.Value != null)) {
-                AllowFilter = Convert.ToBoolean(FirstOrDefault.Value);
+            KeyValuePair<string, object> AllowFilterEntry = e.Context.FirstOrDefault(c => c.Key == "AllowFilter");
+            if ((AllowFilterEntry.Value != null)) {
+                AllowFilter = Convert.ToBoolean(AllowFilterEntry.Value);
             }
             int itemOffset = Convert.ToInt32(e.Context["ItemsCount"]);
             e.EndOfItems = this.PageProvider.FillCombo(this.PageProvider.ComboBox4Provider, sender as RadComboBox, e.NumberOfItems, e.Text, AllowFilter);
@@ -1174,9 +1174,9 @@ namespace PROJETO.DataPages {
 
         protected void ___ComboBox6_OnItemsRequested(object sender, RadComboBoxItemsRequestedEventArgs e) {
             bool AllowFilter = false;
-            KeyValuePair<string, object> FirstOrDefault = e.Context.FirstOrDefault(c => c.Key == "AllowFilter");
-            if ((FirstOrDefault.Value != null)) {
-                AllowFilter = Convert.ToBoolean(FirstOrDefault.Value);
+            KeyValuePair<string, object> AllowFilterEntry = e.Context.FirstOrDefault(c => c.Key == "AllowFilter");
+            if ((AllowFilterEntry.Value != null)) {
+                AllowFilter = Convert.ToBoolean(AllowFilterEntry.Value);
             }
             int itemOffset = Convert.ToInt32(e.Context["ItemsCount"]);
             e.EndOfItems = this.PageProvider.FillCombo(this.PageProvider.ComboBox6Provider, sender as RadComboBox, e.NumberOfItems, e.Text, AllowFilter);
@@ -1184,9 +1184,9 @@ namespace PROJETO.DataPages {
 
         protected void ___CBMes_OnItemsRequested(object sender, RadComboBoxItemsRequestedEventArgs e) {
             bool AllowFilter = false;
-            KeyValuePair<string, object> FirstOrDefault = e.Context.FirstOrDefault(c => c.Key == "AllowFilter");
-            if ((FirstOrDefault.Value != null)) {
-                AllowFilter = Convert.ToBoolean(FirstOrDefault.Value);
+            KeyValuePair<string, object> AllowFilterEntry = e.Context.FirstOrDefault(c => c.Key == "AllowFilter");
+            if ((AllowFilterEntry.Value != null)) {
+                AllowFilter = Convert.ToBoolean(AllowFilterEntry.Value);
             }
             int itemOffset = Convert.ToInt32(e.Context["ItemsCount"]);
             e.EndOfItems = this.PageProvider.FillCombo(this.PageProvider.CBMesItems, sender as RadComboBox, e.NumberOfItems, e.Text, AllowFilter);

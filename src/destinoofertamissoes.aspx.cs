@@ -972,9 +972,9 @@ namespace PROJETO.DataPages
 
         protected void ___ComboBox2_OnItemsRequested(object sender, RadComboBoxItemsRequestedEventArgs e)
         {
-            var val = e.Context.FirstOrDefault(c => c.Key == "AllowFilter");
+            var AllowFilterEntry = e.Context.FirstOrDefault(c => c.Key == "AllowFilter");
             bool AllowFilter = false;
-            if (val.Value != null) AllowFilter = Convert.ToBoolean(val.Value);
+            if (AllowFilterEntry.Value != null) AllowFilter = Convert.ToBoolean(AllowFilterEntry.Value);
             var total = Convert.ToInt32(e.Context["ItemsCount"]);
             e.EndOfItems = PageProvider.FillCombo(PageProvider.ComboBox2Items, sender as RadComboBox, e.NumberOfItems, e.Text, AllowFilter);
         }

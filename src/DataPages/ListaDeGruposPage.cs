@@ -371,8 +371,8 @@ public class ListaDeGruposPage : GeneralDataPage, System.Web.SessionState.IRequi
             GridPagerItem pagerItem = (GridPagerItem)e.Item;
             RadComboBox PageSizeComboBox = (RadComboBox)pagerItem.FindControl("PageSizeComboBox");
             PageSizeComboBox.Visible = false;
-            Label labl = (Label)pagerItem.FindControl("ChangePageSizeLabel");
-            labl.Visible = false;
+            Label ChangePageSizeLabel = (Label)pagerItem.FindControl("ChangePageSizeLabel");
+            ChangePageSizeLabel.Visible = false;
         }
     }
 
@@ -443,7 +443,7 @@ public class ListaDeGruposPage : GeneralDataPage, System.Web.SessionState.IRequi
                     {
                         Response.Redirect(redirectURL);
                     }
-                    catch (Exception Generatedexceptionname)
+                    catch (Exception Redirect_ex)
                     {
                     }
                 }
