@@ -875,10 +875,10 @@ namespace PROJETO.DataPages {
                     FieldBase Campo = Provider.DataProvider.GetFieldByName(Campos, Name);
                     FieldType FieldType = (Campo != null) ? Campo.FieldType : FieldType.Unknown;
                     if ((Provider.DataProvider.Item.GetFieldAliasByFieldName(Name) != "")) {
-                        strFilter = (strFilter + (string.Format("{0} = {1} AND ", Dao.PoeColAspas(Name), Dao.ToSql(Params[Provider.DataProvider.Item.GetFieldAliasByFieldName(Name)].ToString(), FieldType)) + "")) + "";
+                        strFilter = (strFilter + string.Format("{0} = {1} AND ", Dao.PoeColAspas(Name), Dao.ToSql(Params[Provider.DataProvider.Item.GetFieldAliasByFieldName(Name)].ToString(), FieldType)));
                     }
                     else {
-                        strFilter = (strFilter + (string.Format("{0} = {1} AND ", Dao.PoeColAspas(Name), Dao.ToSql(Params[Name].ToString(), FieldType)) + "")) + "";
+                        strFilter = (strFilter + string.Format("{0} = {1} AND ", Dao.PoeColAspas(Name), Dao.ToSql(Params[Name].ToString(), FieldType)));
                     }
                 }
                 if ((strFilter.Length > 0)) {
@@ -961,7 +961,6 @@ namespace PROJETO.DataPages {
         
         protected void Grid_NeedDataSource(object source, GridNeedDataSourceEventArgs e) {
             int recordCount = 0;
-            string strFilter = "";
             RadGrid Grid = ((RadGrid)(source));
             this.InitializeGridData(Grid);
             if ((Grid.MasterTableView.SortExpressions.Count > 0)) {
@@ -1045,7 +1044,6 @@ namespace PROJETO.DataPages {
                 ; (Index 
                             <= (Grid.MasterTableView.Items.Count - 1)); 
                 Index = (Index + 1)) {
-                    string gridName = Grid.ID;
                     Tuple<Hashtable, Hashtable> GridData = this.FillGridValues(Grid.MasterTableView.Items[Index], Grid);
                     this.GetGridProvider(Grid).DeleteItem(this, Grid.ID, GridData.Item1, GridData.Item2);
                     if ((this.GetGridProvider(Grid).PageErrors != null)) {
@@ -1138,7 +1136,6 @@ namespace PROJETO.DataPages {
             if ((AllowFilterEntry.Value != null)) {
                 AllowFilter = Convert.ToBoolean(AllowFilterEntry.Value);
             }
-            int itemOffset = Convert.ToInt32(e.Context["ItemsCount"]);
             e.EndOfItems = this.PageProvider.FillCombo(this.PageProvider.ComboBox11Provider, sender as RadComboBox, e.NumberOfItems, e.Text, AllowFilter);
         }
 
@@ -1148,7 +1145,6 @@ namespace PROJETO.DataPages {
             if ((AllowFilterEntry.Value != null)) {
                 AllowFilter = Convert.ToBoolean(AllowFilterEntry.Value);
             }
-            int itemOffset = Convert.ToInt32(e.Context["ItemsCount"]);
             e.EndOfItems = this.PageProvider.FillCombo(this.PageProvider.ComboBox2Provider, sender as RadComboBox, e.NumberOfItems, e.Text, AllowFilter);
         }
 
@@ -1158,7 +1154,6 @@ namespace PROJETO.DataPages {
             if ((AllowFilterEntry.Value != null)) {
                 AllowFilter = Convert.ToBoolean(AllowFilterEntry.Value);
             }
-            int itemOffset = Convert.ToInt32(e.Context["ItemsCount"]);
             e.EndOfItems = this.PageProvider.FillCombo(this.PageProvider.ComboBox3Items, sender as RadComboBox, e.NumberOfItems, e.Text, AllowFilter);
         }
 
@@ -1168,7 +1163,6 @@ namespace PROJETO.DataPages {
             if ((AllowFilterEntry.Value != null)) {
                 AllowFilter = Convert.ToBoolean(AllowFilterEntry.Value);
             }
-            int itemOffset = Convert.ToInt32(e.Context["ItemsCount"]);
             e.EndOfItems = this.PageProvider.FillCombo(this.PageProvider.ComboBox4Provider, sender as RadComboBox, e.NumberOfItems, e.Text, AllowFilter);
         }
 
@@ -1178,7 +1172,6 @@ namespace PROJETO.DataPages {
             if ((AllowFilterEntry.Value != null)) {
                 AllowFilter = Convert.ToBoolean(AllowFilterEntry.Value);
             }
-            int itemOffset = Convert.ToInt32(e.Context["ItemsCount"]);
             e.EndOfItems = this.PageProvider.FillCombo(this.PageProvider.ComboBox6Provider, sender as RadComboBox, e.NumberOfItems, e.Text, AllowFilter);
         }
 
@@ -1188,7 +1181,6 @@ namespace PROJETO.DataPages {
             if ((AllowFilterEntry.Value != null)) {
                 AllowFilter = Convert.ToBoolean(AllowFilterEntry.Value);
             }
-            int itemOffset = Convert.ToInt32(e.Context["ItemsCount"]);
             e.EndOfItems = this.PageProvider.FillCombo(this.PageProvider.CBMesItems, sender as RadComboBox, e.NumberOfItems, e.Text, AllowFilter);
         }
 

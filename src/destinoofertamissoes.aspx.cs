@@ -169,7 +169,7 @@ namespace PROJETO.DataPages
             {
                 if (!string.IsNullOrEmpty(ParamIDFERTAMISSAO))
                 {
-                    this.PageProvider.MainProvider.DataProvider.StartFilter = this.Dao.PoeColAspas("IDFERTAMISSAO") + " = " + this.Dao.ToSql(ParamIDFERTAMISSAO.ToString(), COMPONENTS.Data.FieldType.Integer, true);
+                    this.PageProvider.MainProvider.DataProvider.StartFilter = this.Dao.PoeColAspas("IDFERTAMISSAO") + " = " + this.Dao.ToSql(ParamIDFERTAMISSAO, COMPONENTS.Data.FieldType.Integer, true);
                 }
                 else
                 {
@@ -334,7 +334,7 @@ namespace PROJETO.DataPages
             this.Label1.Text = this.Label1.Text.Replace(">", "&gt;");
             try
             {
-                this.TxtSomaPercentual.Text = this.PageProvider.AUX_VV_SOMA_PERC_OFERTAMISSAOProvider["TotalPercentual"].GetFormattedValue().ToString();
+                this.TxtSomaPercentual.Text = this.PageProvider.AUX_VV_SOMA_PERC_OFERTAMISSAOProvider["TotalPercentual"].GetFormattedValue();
             }
             catch
             {
@@ -469,7 +469,7 @@ namespace PROJETO.DataPages
 
             try
             {
-                CONTROL = this.TxtSomaPercentual as RadTextBox;
+                CONTROL = this.TxtSomaPercentual;
                 TxtSomaPercentualField = CONTROL.Text;
             }
             catch
@@ -822,7 +822,6 @@ namespace PROJETO.DataPages
         protected void Grid_NeedDataSource(object source, GridNeedDataSourceEventArgs e)
         {
             int recordCount = 0;
-            string orderExpression = "";
             RadGrid Grid = (RadGrid)source;
             if (Grid.MasterTableView.SortExpressions.Count > 0)
             {
@@ -844,7 +843,7 @@ namespace PROJETO.DataPages
 
             var gridValues = FillGridValues(editableItem, Grid);
 
-		    GetGridProvider(Grid).UpdateItem(this, ((Control)Grid).ID, DefineGridInsertValues(((Control)Grid).ID, gridValues.Item1), gridValues.Item2);
+		    GetGridProvider(Grid).UpdateItem(this, Grid.ID, DefineGridInsertValues(Grid.ID, gridValues.Item1), gridValues.Item2);
             if (GetGridProvider(Grid).PageErrors != null)
             {
                 e.Canceled = true;
@@ -865,7 +864,7 @@ namespace PROJETO.DataPages
 
             Hashtable gridInsertValues = new Hashtable();
             e.Item.OwnerTableView.ExtractValuesFromItem(gridInsertValues, editableItem);
-            GetGridProvider(Grid).InsertItem(this, ((Control)Grid).ID, DefineGridInsertValues(((Control)Grid).ID, gridInsertValues));
+            GetGridProvider(Grid).InsertItem(this, Grid.ID, DefineGridInsertValues(Grid.ID, gridInsertValues));
 
             if (GetGridProvider(Grid).PageErrors != null)
             {
@@ -908,10 +907,9 @@ namespace PROJETO.DataPages
                 if (PageErrors.Count > 0) return;
                 for (int index = i; Grid.MasterTableView.Items.Count > index; index++)
                 {
-                    string CurrentID = ((Control)Grid).ID;
                     var gridValues = FillGridValues(Grid.MasterTableView.Items[index], Grid);
 
-			        GetGridProvider(Grid).DeleteItem(this, ((Control)Grid).ID, gridValues.Item1, gridValues.Item2);
+			        GetGridProvider(Grid).DeleteItem(this, Grid.ID, gridValues.Item1, gridValues.Item2);
                     if (GetGridProvider(Grid).PageErrors != null) PageErrors.Add(GetGridProvider(Grid).PageErrors);
                     if (!DeleteAllItems)
                     {
@@ -975,7 +973,6 @@ namespace PROJETO.DataPages
             var AllowFilterEntry = e.Context.FirstOrDefault(c => c.Key == "AllowFilter");
             bool AllowFilter = false;
             if (AllowFilterEntry.Value != null) AllowFilter = Convert.ToBoolean(AllowFilterEntry.Value);
-            var total = Convert.ToInt32(e.Context["ItemsCount"]);
             e.EndOfItems = PageProvider.FillCombo(PageProvider.ComboBox2Items, sender as RadComboBox, e.NumberOfItems, e.Text, AllowFilter);
         }
 

@@ -348,14 +348,14 @@ public class ListaDeGruposPage : GeneralDataPage, System.Web.SessionState.IRequi
             }
             GridEditableItem editedItem = (GridEditableItem)e.Item;
 
-            TextBox EditBox = (TextBox)((GridTextBoxColumnEditor)editedItem.EditManager.GetColumnEditor("GridColumn1")).TextBoxControl;
+            TextBox EditBox = ((GridTextBoxColumnEditor)editedItem.EditManager.GetColumnEditor("GridColumn1")).TextBoxControl;
             EditBox.Width = 78;
             Mask.SetMask(EditBox, @"9999999999", 10, true);
             EditBox.Attributes.Add("onblur","OnMaskBlur();");
             EditBox.Attributes.Add("isGrid", "true");
             this.ApplyMasks(EditBox);
 
-            EditBox = (TextBox)((GridTextBoxColumnEditor)editedItem.EditManager.GetColumnEditor("GridColumn2")).TextBoxControl;
+            EditBox = ((GridTextBoxColumnEditor)editedItem.EditManager.GetColumnEditor("GridColumn2")).TextBoxControl;
             EditBox.Width = 278;
             EditBox.Attributes.Add("data-validation-engine","validate[funcCall[GridColumn2_Validation]]");
             EditBox.Attributes.Add("data-validation-message", "GC_NOME não pode ser vazio!");
@@ -420,15 +420,15 @@ public class ListaDeGruposPage : GeneralDataPage, System.Web.SessionState.IRequi
             if (e.CommandArgument != null && e.CommandArgument.ToString() != "") {
                 int ind = 0;
                 if (int.TryParse(e.CommandArgument.ToString(), out ind))
-                    dataItem = ((GridDataItem)(e.Item.OwnerTableView.Items[ind]));
+                    dataItem = e.Item.OwnerTableView.Items[ind];
             }
-            ((GridEditableItem)(dataItem)).ExtractValues(hash);
-            foreach (string key in ((GridItem)(dataItem)).OwnerTableView.DataKeyNames)
+            dataItem.ExtractValues(hash);
+            foreach (string key in dataItem.OwnerTableView.DataKeyNames)
             {
                 if (GProvider.DataProvider.Item.GetFieldAliasByFieldName(key) != "")
-                    hash[GProvider.DataProvider.Item.GetFieldAliasByFieldName(key)] = ((GridEditableItem)(dataItem)).GetDataKeyValue(key);
+                    hash[GProvider.DataProvider.Item.GetFieldAliasByFieldName(key)] = dataItem.GetDataKeyValue(key);
                 else
-                    hash[key] = ((GridEditableItem)(dataItem)).GetDataKeyValue(key);
+                    hash[key] = dataItem.GetDataKeyValue(key);
             }
             GProvider.SelectItem(this, gridSource.ID, hash);            switch(e.CommandName) {
             case "GridColumn3":
@@ -493,7 +493,6 @@ public class ListaDeGruposPage : GeneralDataPage, System.Web.SessionState.IRequi
         RadGrid gridSource = (RadGrid)source;
         InitializeGridData(gridSource);
         if (gridSource.MasterTableView.SortExpressions.Count > 0) {
-             orderExpression = "";
             foreach (GridSortExpression sortExpression in gridSource.MasterTableView.SortExpressions)
             {
               orderExpression += GetGridProvider(gridSource).DataProvider.Dao.PoeColAspas(sortExpression.FieldName) + " " + sortExpression.SortOrderAsString() + ", ";
@@ -583,7 +582,6 @@ public class ListaDeGruposPage : GeneralDataPage, System.Web.SessionState.IRequi
         {
             for (int i = index; Grid.MasterTableView.Items.Count > i; i++)
             {
-                string gridProviderObjectName = Grid.ID;
                 Tuple<Hashtable, Hashtable> t = this.FillGridValues(Grid.MasterTableView.Items[i], Grid);
                 Hashtable Keys = t.Item1;
                 Hashtable Values = t.Item2;

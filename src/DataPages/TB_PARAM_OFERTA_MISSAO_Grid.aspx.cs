@@ -310,11 +310,11 @@ namespace PROJETO.DataPages
                 }	
                 GridEditableItem grdItem = (GridEditableItem)e.Item;
 				TextBox txt;
-				txt = (TextBox)(grdItem.EditManager.GetColumnEditor("GridColumn_OFERTA_DESTINO") as GridTextBoxColumnEditor).TextBoxControl;
+				txt = (grdItem.EditManager.GetColumnEditor("GridColumn_OFERTA_DESTINO") as GridTextBoxColumnEditor).TextBoxControl;
 				txt.Width = 78;
 				txt.Attributes.Add("data-validation-engine", "validate[funcCall[GridColumn_OFERTA_DESTINO_Validation]]");
 				txt.Attributes.Add("data-validation-message", "OFERTA_DESTINO não pode ser vazio!");
-				txt = (TextBox)(grdItem.EditManager.GetColumnEditor("GridColumn_PERC_DESTINO") as GridTextBoxColumnEditor).TextBoxControl;
+				txt = (grdItem.EditManager.GetColumnEditor("GridColumn_PERC_DESTINO") as GridTextBoxColumnEditor).TextBoxControl;
 				txt.Width = 78;
 				txt.Attributes.Add("data-validation-engine", "validate[funcCall[GridColumn_PERC_DESTINO_Validation]]");
 				txt.Attributes.Add("data-validation-message", "PERC_DESTINO não pode ser vazio!");
@@ -322,7 +322,7 @@ namespace PROJETO.DataPages
 				txt.Attributes.Add("onblur", "OnMaskBlur();");
 				txt.Attributes.Add("isGrid", "true");
 				ApplyMasks(txt);
-				txt = (TextBox)(grdItem.EditManager.GetColumnEditor("GridColumn_CAT_ID") as GridTextBoxColumnEditor).TextBoxControl;
+				txt = (grdItem.EditManager.GetColumnEditor("GridColumn_CAT_ID") as GridTextBoxColumnEditor).TextBoxControl;
 				txt.Width = 78;
 				txt.Attributes.Add("data-validation-engine", "validate[funcCall[GridColumn_CAT_ID_Validation]]");
 				txt.Attributes.Add("data-validation-message", "CAT_ID não pode ser vazio!");
@@ -418,7 +418,6 @@ namespace PROJETO.DataPages
 		protected void Grid_NeedDataSource(object source, GridNeedDataSourceEventArgs e)
 		{
 			int totalRecords = 0;
-			string orderBy = "";
 			RadGrid detailTable = (RadGrid)source;
 			if (detailTable.MasterTableView.SortExpressions.Count > 0)
 			{
@@ -527,7 +526,7 @@ namespace PROJETO.DataPages
 		private Tuple<System.Collections.Hashtable, System.Collections.Hashtable> FillGridValues(GridEditableItem editableItem, RadGrid Grid)
 		{
 			System.Collections.Hashtable Values = new System.Collections.Hashtable();
-			editableItem.OwnerTableView.ExtractValuesFromItem(Values, (GridEditableItem)editableItem);
+			editableItem.OwnerTableView.ExtractValuesFromItem(Values, editableItem);
 			// preparando filtros
 			var Filters = Values.Clone() as System.Collections.Hashtable;
 			if ((!((editableItem is GridDataInsertItem || editableItem is GridEditFormInsertItem)))) {

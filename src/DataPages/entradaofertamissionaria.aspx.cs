@@ -86,7 +86,7 @@ namespace PROJETO.DataPages
             {
                 if (!String.IsNullOrEmpty(ParamPAR_CAT_TRANSF))
                 {
-                    PageProvider.MainProvider.DataProvider.StartFilter = Dao.PoeColAspas("PAR_CAT_TRANSF") + " = " + Dao.ToSql(ParamPAR_CAT_TRANSF.ToString(), FieldType.LongInteger, true);
+                    PageProvider.MainProvider.DataProvider.StartFilter = Dao.PoeColAspas("PAR_CAT_TRANSF") + " = " + Dao.ToSql(ParamPAR_CAT_TRANSF, FieldType.LongInteger, true);
                 }
                 else
                 {
